@@ -17,13 +17,12 @@ namespace S7_Launcher
         /// </summary>
         public static string rootPath { get; set; } = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
         /// <summary>
-        /// The query is lazy: each enumeration rescans the folder. The extension test is
-        /// case-sensitive, so ".S7P" is not matched.
+        /// The query is lazy: each enumeration rescans the folder.
         /// </summary>
         public static IEnumerable<string> getFilesWithExtensions { get; set; } =
 
              Directory.GetFiles(rootPath, "*.*", SearchOption.TopDirectoryOnly)
-                 .Where(s => s.EndsWith(".s7p") || s.EndsWith(".s7f"));
+                 .Where(s => s.EndsWith(".s7p", StringComparison.OrdinalIgnoreCase) || s.EndsWith(".s7f", StringComparison.OrdinalIgnoreCase));
 
         static void Main(string[] args)
         {
