@@ -65,7 +65,7 @@ namespace S7_Launcher
 
                 Process.Start(new ProcessStartInfo()
                 {
-                    FileName = @"C:\Program Files (x86)\Siemens\Step7\S7BIN\s7tgtopx.exe ",
+                    FileName = @"C:\Program Files (x86)\Siemens\Step7\S7BIN\s7tgtopx.exe",
                     Arguments = "/e " + arg,
                     WindowStyle = ProcessWindowStyle.Hidden,
                     CreateNoWindow = true,
